@@ -157,8 +157,8 @@ namespace UnityEngine
 		{
 			float dx = point.x - position.x, dy = point.y - position.y, dz = point.z - position.z;
 			float yaw = MathF.Atan2 (dx, dz) / 2, pitch = MathF.Atan2 (-dy, MathF.Sqrt (dx * dx + dz * dz)) / 2;
-			rotation = new Quaternion (MathF.Cos (yaw) * MathF.Sin (pitch), MathF.Sin (yaw) * MathF.Cos (pitch),
-				-MathF.Sin (yaw) * MathF.Sin (pitch), MathF.Cos (yaw) * MathF.Cos (pitch));
+			rotation = new Quaternion { x = MathF.Cos (yaw) * MathF.Sin (pitch), y = MathF.Sin (yaw) * MathF.Cos (pitch),
+				z = -MathF.Sin (yaw) * MathF.Sin (pitch), w = MathF.Cos (yaw) * MathF.Cos (pitch) };
 		}
 	}
 
@@ -180,14 +180,6 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		public float x, y, z, w;
-
-		public Quaternion (float x, float y, float z, float w)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-			this.w = w;
-		}
 
 		// Rotates v: v + 2w(u x v) + 2u x (u x v), u the vector part
 		public static Vector3 operator * (Quaternion q, Vector3 v)
@@ -319,15 +311,7 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 
-		public Color (float r, float g, float b, float a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
-
-		public static Color grey => new Color (0.5f, 0.5f, 0.5f, 1);
+		public static Color grey => new Color { r = 0.5f, g = 0.5f, b = 0.5f, a = 1 };
 	}
 
 	public struct Color32
@@ -343,14 +327,10 @@ namespace UnityEngine
 		}
 	}
 
-	[AttributeUsage (AttributeTargets.Field)]
 	public class HeaderAttribute : Attribute
 	{
-		public readonly string header;
-
 		public HeaderAttribute (string header)
 		{
-			this.header = header;
 		}
 	}
 }
