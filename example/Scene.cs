@@ -14,7 +14,7 @@ public class Scene
 	static readonly string[] tools = { "screwDriver", "torqueWrench", "sprayGun", "wrench", "hammer", "airBlower", "waterPipe" };
 	static readonly string[] startOff = { "busCamera", "newCamera", "RHeadLight", "LHeadLight", "newbus", "smoke", "dust",
 		"fixEngine", "fillAmountImage", "waterSpray", "InsideCollider" };
-	static readonly string[] renderers = { "bus4", "bus8", "hood", "frontDoor8", "backDoor8", "bus81", "backDoor81" };
+	static readonly string[] renderers = { "bus4", "bus8", "hood", "frontDoor8", "backDoor8", "bus81", "backDoor81", "frontDoor81Door" };
 	static readonly int[] spots = { 12, 4, 12, 2, 1, 8, 7, 3 };
 	static readonly Dictionary<string, string> parts = new Dictionary<string, string> {
 		{ "Collider1.2", "RTire" }, { "Collider1.4", "RTire" }, { "Collider1.8", "LTire" }, { "Collider1.10", "LTire" },
@@ -32,6 +32,7 @@ public class Scene
 	readonly Dictionary<string, UnityAction> presses = new Dictionary<string, UnityAction> ();
 	readonly TextWriter output;
 	readonly GameObject player, panel;
+	readonly Animator anim;
 	string[][] facts;
 	int objectives;
 
@@ -47,7 +48,7 @@ public class Scene
 		player = Add ("player0");
 		GamePlay gamePlay = Script<GamePlay> (player);
 		PickObjects pickObjects = Script<PickObjects> (player);
-		Animator anim = player.AddComponent<Animator> ();
+		anim = player.AddComponent<Animator> ();
 		player.AddComponent<Rigidbody> ();
 		foreach (string part in parts.Values.Distinct ())
 			Add (part + "Hand", player).tag = part + "Hand";
@@ -185,16 +186,20 @@ public class Scene
 	// Update, then the clips of the triggers set on the player's Animator, then LateUpdate
 	void Frame ()
 	{
-		foreach (MonoBehaviour script in scripts.Where (s => s.enabled && s.gameObject.activeInHierarchy).ToArray ())
+		foreach (MonoBehaviour script in Running ())
 			Send (script, "Update");
-		Animator anim = player.GetComponent<Animator> ();
 		foreach (string trigger in anim.triggers.ToArray ())
 		{
 			anim.triggers.Remove (trigger);
 			ToPlayer (clips.TryGetValue (trigger, out string clipEvent) ? clipEvent : "Btn" + trigger.Substring (4) + "Animation");
 		}
-		foreach (MonoBehaviour script in scripts.Where (s => s.enabled && s.gameObject.activeInHierarchy).ToArray ())
+		foreach (MonoBehaviour script in Running ())
 			Send (script, "LateUpdate");
+	}
+
+	MonoBehaviour[] Running ()
+	{
+		return scripts.Where (s => s.enabled && s.gameObject.activeInHierarchy).ToArray ();
 	}
 
 	void Report ()
@@ -307,7 +312,7 @@ public class Scene
 			go.AddComponent<BoxCollider> ();
 			break;
 		case "frontDoor81":
-			Add ("frontDoor81Door", go).AddComponent<Renderer> ().material.mainTexture = new Texture { name = "dirtyTexture" };
+			Get ("frontDoor81Door").transform.parent = go.transform;
 			break;
 		case "newbus":
 			Add ("newbusBody", go).AddComponent<MeshRenderer> ();
