@@ -758,6 +758,7 @@ public class GamePlay : MonoBehaviour
         }
         
 		bbtnAction.SetActive (false);
+		btnAction.onClick.RemoveAllListeners ();
     }
 
     void BtnAction(Collider col)

@@ -165,7 +165,8 @@ public class GameTests
 	public void AUsedSpotIsGone ()
 	{
 		Load (1);
-		Play (Tool ("torqueWrench"), Action ("Collider1.1"));
+		Play (Tool ("torqueWrench"), new[] { "enter Collider1.6", "exit Collider1.6" }, Action ("Collider1.1"));
+		Assert.True (On ("Collider1.6"));
 		Assert.Contains ("no active spot Collider1.1", Play (Action ("Collider1.1")));
 		Assert.Equal (11, GameManager.Instance.Objectives);
 	}
