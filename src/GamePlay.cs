@@ -112,7 +112,7 @@ public class GamePlay : MonoBehaviour
         {
             bus8.GetComponent<Renderer>().material.mainTexture = heavyDirtyTexture;
             hood.GetComponent<Renderer>().material.mainTexture = heavyDirtyTexture;
-            frontDoor8.gameObject.GetComponent<Renderer>().material.mainTexture = heavyDirtyTexture; ;
+            frontDoor8.GetComponent<Renderer>().material.mainTexture = heavyDirtyTexture;
             backDoor8.GetComponent<Renderer>().material.mainTexture = heavyDirtyTexture;
             
         }
@@ -1001,15 +1001,12 @@ public class GamePlay : MonoBehaviour
 			mainCamera.SetActive(false);
 			busCamera.SetActive(true);
 			bus81.GetComponent<Renderer>().material.mainTexture = cleanTexture;
-			frontDoor81.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = cleanTexture;
+			frontDoor81.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture = cleanTexture;
 			backDoor81.GetComponent<Renderer>().material.mainTexture = cleanTexture;
 
-			Renderer rend = bus81.GetComponent<Renderer>();
-			Renderer rend1 = frontDoor81.transform.GetChild(0).GetComponent<Renderer>();
-			Renderer rend2 = backDoor81.GetComponent<Renderer>();
-			rend.material.SetColor("_SpecColor", Color.grey);
-			rend1.material.SetColor("_SpecColor", Color.grey);
-			rend2.material.SetColor("_SpecColor", Color.grey);
+			bus81.GetComponent<Renderer>().material.SetColor("_SpecColor", Color.grey);
+			frontDoor81.transform.GetChild(0).GetComponent<Renderer>().material.SetColor("_SpecColor", Color.grey);
+			backDoor81.GetComponent<Renderer>().material.SetColor("_SpecColor", Color.grey);
 
 			bus8.transform.parent.gameObject.SetActive(false);
 			CAr.SetActive(false);
@@ -1161,14 +1158,10 @@ public class GamePlay : MonoBehaviour
     public void BusShineLVL8()
     {
         print("Shader changed");
-        Renderer rend = bus8.GetComponent<Renderer>();
-        Renderer rend1 = frontDoor8.GetComponent<Renderer>();
-        Renderer rend2 = backDoor8.GetComponent<Renderer>();
-        Renderer rend3 = hood.GetComponent<Renderer>();
-        rend.material.mainTexture = newTexture;
-        rend1.material.mainTexture = newTexture;
-        rend2.material.mainTexture = newTexture;
-        rend3.material.mainTexture = newTexture;
+        bus8.GetComponent<Renderer>().material.mainTexture = newTexture;
+        frontDoor8.GetComponent<Renderer>().material.mainTexture = newTexture;
+        backDoor8.GetComponent<Renderer>().material.mainTexture = newTexture;
+        hood.GetComponent<Renderer>().material.mainTexture = newTexture;
 
 
     }

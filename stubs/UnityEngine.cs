@@ -43,7 +43,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (!transform.parent || transform.parent.gameObject.activeInHierarchy);
 
