@@ -230,63 +230,63 @@ public class PickObjects : MonoBehaviour {
 		if (obj.name == "LTire") {
 			obj.GetComponent<BoxCollider> ().enabled = false; 
 			obj.GetComponent<CapsuleCollider> ().enabled = false;
-			GameObject temp = GameObject.FindGameObjectWithTag (obj.name + "Hand");
-			obj.transform.parent = temp.transform;
-			obj.transform.position = temp.transform.position;
-			obj.transform.rotation = temp.transform.rotation;
+			GameObject hand = GameObject.FindGameObjectWithTag (obj.name + "Hand");
+			obj.transform.parent = hand.transform;
+			obj.transform.position = hand.transform.position;
+			obj.transform.rotation = hand.transform.rotation;
 		}
 
 		if (obj.name == "RTire") {
 			obj.GetComponent<BoxCollider> ().enabled = false; 
 			obj.GetComponent<CapsuleCollider> ().enabled = false;
-			GameObject temp = GameObject.FindGameObjectWithTag (obj.name + "Hand");
-			obj.transform.parent = temp.transform;
-			obj.transform.position = temp.transform.position;
-			obj.transform.rotation = temp.transform.rotation;
+			GameObject hand = GameObject.FindGameObjectWithTag (obj.name + "Hand");
+			obj.transform.parent = hand.transform;
+			obj.transform.position = hand.transform.position;
+			obj.transform.rotation = hand.transform.rotation;
 		}
 
 		if (obj.name == "RHeadLight") {
 			obj.GetComponent<BoxCollider> ().enabled = false; 
 			obj.GetComponent<CapsuleCollider> ().enabled = false;
-			GameObject temp = GameObject.FindGameObjectWithTag (obj.name + "Hand");
-			obj.transform.parent = temp.transform;
-			obj.transform.position = temp.transform.position;
-			obj.transform.rotation = temp.transform.rotation;
+			GameObject hand = GameObject.FindGameObjectWithTag (obj.name + "Hand");
+			obj.transform.parent = hand.transform;
+			obj.transform.position = hand.transform.position;
+			obj.transform.rotation = hand.transform.rotation;
 		}
 
 		if (obj.name == "LHeadLight") {
 			obj.GetComponent<BoxCollider> ().enabled = false; 
 			obj.GetComponent<CapsuleCollider> ().enabled = false;
-			GameObject temp = GameObject.FindGameObjectWithTag (obj.name + "Hand");
-			obj.transform.parent = temp.transform;
-			obj.transform.position = temp.transform.position;
-			obj.transform.rotation = temp.transform.rotation;
+			GameObject hand = GameObject.FindGameObjectWithTag (obj.name + "Hand");
+			obj.transform.parent = hand.transform;
+			obj.transform.position = hand.transform.position;
+			obj.transform.rotation = hand.transform.rotation;
 		}
 
 		if (obj.name == "SteeringWheel") {
 			obj.GetComponent<BoxCollider> ().enabled = false; 
 			obj.GetComponent<CapsuleCollider> ().enabled = false;
-			GameObject temp = GameObject.FindGameObjectWithTag (obj.name + "Hand");
-			obj.transform.parent = temp.transform;
-			obj.transform.position = temp.transform.position;
-			obj.transform.rotation = temp.transform.rotation;
+			GameObject hand = GameObject.FindGameObjectWithTag (obj.name + "Hand");
+			obj.transform.parent = hand.transform;
+			obj.transform.position = hand.transform.position;
+			obj.transform.rotation = hand.transform.rotation;
 		}
 
 		if (obj.name == "RMirror") {
 			obj.GetComponent<BoxCollider> ().enabled = false; 
 			obj.GetComponent<CapsuleCollider> ().enabled = false;
-			GameObject temp = GameObject.FindGameObjectWithTag (obj.name + "Hand");
-			obj.transform.parent = temp.transform;
-			obj.transform.position = temp.transform.position;
-			obj.transform.rotation = temp.transform.rotation;
+			GameObject hand = GameObject.FindGameObjectWithTag (obj.name + "Hand");
+			obj.transform.parent = hand.transform;
+			obj.transform.position = hand.transform.position;
+			obj.transform.rotation = hand.transform.rotation;
 		}
 		if (obj.name == "LMirror") {
 			obj.GetComponent<BoxCollider> ().enabled = false; 
 			obj.GetComponent<CapsuleCollider> ().enabled = false;
-			GameObject temp = GameObject.FindGameObjectWithTag (obj.name + "Hand");
-			obj.transform.parent = temp.transform;
-			obj.transform.position = temp.transform.position;
-			obj.transform.rotation = temp.transform.rotation;
+			GameObject hand = GameObject.FindGameObjectWithTag (obj.name + "Hand");
+			obj.transform.parent = hand.transform;
+			obj.transform.position = hand.transform.position;
+			obj.transform.rotation = hand.transform.rotation;
 		}
 
 		pick = true;
